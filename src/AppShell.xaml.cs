@@ -1,5 +1,3 @@
-using AvataresMaui.Data;
-
 namespace AvataresMaui;
 
 public partial class AppShell : Shell

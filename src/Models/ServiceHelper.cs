@@ -17,7 +17,7 @@ namespace AvataresMaui.Models
 #elif IOS || MACCATALYST
                 return MauiUIApplicationDelegate.Current.Services;
 #else
-                return null;
+                return IPlatformApplication.Current?.Services;
 #endif
             }
         }

@@ -1,13 +1,11 @@
 using Android;
 using Android.App;
 using Android.Content;
-using Android.Content.PM;
 using Android.Webkit;
 using CommunityToolkit.Mvvm.Messaging;
 using AvataresMaui;
 using AvataresMaui.Models;
 using AvataresMaui.Platforms.Android;
-using Java.Util.Concurrent.Atomic;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.Communication;
 using Microsoft.Maui.ApplicationModel.DataTransfer;

@@ -4,7 +4,6 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Platform;
 using Android.Webkit;
 using AvataresMaui.Models;
-using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui.Platform;
 using AvataresMaui.Platforms.Android;
 using Microsoft.Maui.Handlers;
