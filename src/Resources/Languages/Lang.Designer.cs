@@ -210,7 +210,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Well done! The purchase has been successful.
+        ///   Looks up a localized string similar to Discard shopping cart?.
         /// </summary>
         internal static string PurchaseDiscard {
             get {
@@ -219,7 +219,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Discard shopping cart?.
+        ///   Looks up a localized string similar to Well done! The purchase has been successful.
         /// </summary>
         internal static string PurchaseDone {
             get {

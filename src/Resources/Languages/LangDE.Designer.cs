@@ -213,7 +213,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Gut gemacht! Der Kauf ist vollzogen.
+        ///   Looks up a localized string similar to Warenkorb verwerfen?.
         /// </summary>
         internal static string PurchaseDiscard {
             get {
@@ -222,7 +222,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Warenkorb verwerfen?.
+        ///   Looks up a localized string similar to Gut gemacht! Der Kauf ist vollzogen.
         /// </summary>
         internal static string PurchaseDone {
             get {

@@ -210,7 +210,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ¡Bien hecho! La compra ha sido donde.
+        ///   Looks up a localized string similar to ¿Descartar el carrito de la compra?.
         /// </summary>
         internal static string PurchaseDiscard {
             get {
@@ -219,7 +219,7 @@ namespace AvataresMaui.Resources.Languages {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ¿Descartar el carrito de la compra?.
+        ///   Looks up a localized string similar to ¡Bien hecho! La compra ha sido donde.
         /// </summary>
         internal static string PurchaseDone {
             get {
