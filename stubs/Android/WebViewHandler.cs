@@ -1,6 +1,7 @@
 // Stand-in for MAUI's Android web view handler: its platform view is the stand-in Android.Webkit.WebView. A new
-// source, a followed link, GoBack and Reload raise Navigating (a cancel stops there), then record the address, set
-// CanGoBack and raise Navigated. A navigation that a Navigating handler starts replaces the one being decided.
+// source, a followed link, GoBack and Reload raise Navigating (a cancel stops there), then record the address, show
+// on the output that the page loads, set CanGoBack and raise Navigated. A navigation that a Navigating handler
+// starts replaces the one being decided.
 using Microsoft.Maui;
 using Microsoft.Maui.Handlers;
 
@@ -47,6 +48,7 @@ namespace Android
             if (VirtualView.Navigating(kind, url) || deciding != url) return;
             deciding = null;
             record();
+            Console.WriteLine("page loads: " + url);
             VirtualView.CanGoBack = PlatformView.CanGoBack();
             VirtualView.Navigated(kind, url, WebNavigationResult.Success);
         }

@@ -31,7 +31,7 @@ public sealed class Session : IDisposable
         WeakReferenceMessenger.Default.Reset();
         output.GetStringBuilder().Clear();
         device = new Device.Device(Data);
-        return output + device.Screen();
+        return output + device.Screen() + "\n";
     }
 
     // Runs a command of the device runner; gives what happened and the screen after it.
@@ -39,7 +39,7 @@ public sealed class Session : IDisposable
     {
         output.GetStringBuilder().Clear();
         device.Execute(command);
-        return output + device.Screen();
+        return output + device.Screen() + "\n";
     }
 
     public Session WithEmail(string email = "ana@example.com")
