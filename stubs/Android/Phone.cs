@@ -24,7 +24,7 @@ namespace Android
             thread.Start();
         }
 
-        public static Phone Current { get; private set; }
+        public static new Phone Current { get; private set; }
 
         public string DataDirectory { get; }
 
