@@ -16,8 +16,7 @@ namespace Microsoft.Maui
         {
             var platform = MauiApplication.Current;
             context = new MauiContext(platform.Services);
-            var app = (Application)platform.Application;
-            Attach(app);
+            Attach((Application)platform.Application);
             Window = (Window)platform.Application.CreateWindow(new ActivationState(context));
             Window.DescendantAdded += (s, e) => Attach(e.Element);
             Window.PropertyChanged += (s, e) =>

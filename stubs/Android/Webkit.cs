@@ -40,7 +40,7 @@ namespace Android.Webkit
 
         public string Url => current < 0 ? null : history[current];
 
-        public string PreviousUrl => history[current - 1];
+        internal string PreviousUrl => history[current - 1];
 
         public bool CanGoBack() => current > 0;
 
