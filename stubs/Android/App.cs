@@ -24,25 +24,22 @@ namespace Android.App
 
     public class Activity : Java.Lang.Object
     {
-        int pendingRequest;
-
-        public Intent PendingRequest { get; private set; }
+        int? waitingRequest;
 
         public bool IsFinishing { get; private set; }
 
         public void StartActivityForResult(Intent intent, int requestCode)
         {
-            PendingRequest = intent;
-            pendingRequest = requestCode;
+            waitingRequest = requestCode;
             Console.WriteLine($"file chooser: {intent.Title} ({intent.Target?.Type})");
         }
 
         // The other app's answer (the device runner's pick or cancel) to the request that is waiting.
         public void AnswerRequest(Result resultCode, Intent data)
         {
-            if (PendingRequest == null) throw new InvalidOperationException("no request is waiting for an answer");
-            PendingRequest = null;
-            OnActivityResult(pendingRequest, resultCode, data);
+            var requestCode = waitingRequest ?? throw new InvalidOperationException("no request is waiting for an answer");
+            waitingRequest = null;
+            OnActivityResult(requestCode, resultCode, data);
         }
 
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data)

@@ -18,9 +18,10 @@ namespace Android
             Set(typeof(Preferences), "SetDefault", new FilePreferences(Path.Combine(phone.DataDirectory, "preferences.json")));
             Set(typeof(AppInfo), "SetCurrent", new BuildAppInfo(app));
             Set(typeof(FileSystem), "SetCurrent", new DataFolders(phone.DataDirectory));
-            Set(typeof(Email), "SetDefault", new Sheets());
-            Set(typeof(Share), "SetDefault", new Sheets());
-            Set(typeof(Browser), "SetDefault", new Sheets());
+            var sheets = new Sheets();
+            Set(typeof(Email), "SetDefault", sheets);
+            Set(typeof(Share), "SetDefault", sheets);
+            Set(typeof(Browser), "SetDefault", sheets);
         }
 
         static void Set(Type essential, string setter, object implementation) =>
