@@ -11,11 +11,9 @@ public class SheetTests : IClassFixture<Storefront>
     [Fact]
     public void DownloadLinkSavesTheAvatarFetchedOverHttpsAfterClosingItsPopup()
     {
-        using var app = new Session().WithEmail();
+        var screen = Open($"{storefront.Address}/imagedownload/cat", out var data);
 
-        var screen = app.Do($"open {storefront.Address}/imagedownload/cat");
-
-        var saved = Path.Combine(app.Data, "Download", "cat.jpg");
+        var saved = Path.Combine(data, "Download", "cat.jpg");
         Assert.Contains("popup opens: PopupDescargar\npopup closes: PopupDescargar\nsaved file: " + saved, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(saved));
         Assert.Contains("web: https://avatar.storefront.example/home/biblioteca/ana@example.com", screen);
@@ -24,13 +22,18 @@ public class SheetTests : IClassFixture<Storefront>
     [Fact]
     public void ShareLinkOpensTheShareSheetWithTheAvatarThenHidesItsPopup()
     {
-        using var app = new Session().WithEmail();
-
-        var screen = app.Do($"open {storefront.Address}/imageshare/cat");
+        var screen = Open($"{storefront.Address}/imageshare/cat", out _);
 
         var shared = Regex.Match(screen, "popup opens: PopupShare\nshare sheet: cat - https://avatar.partnerstore.example/: file (.*)\npopup closes: PopupShare\n");
         Assert.True(shared.Success, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(shared.Groups[1].Value));
+    }
+
+    // A new user stores an e-mail, then the avatar page follows the link; gives what happened from the link on.
+    string Open(string link, out string data)
+    {
+        var output = storefront.Run(out data, "type txtEmail ana@example.com", "tap Guardar", "open " + link);
+        return output[output.IndexOf("> open")..];
     }
 
     [Fact]

@@ -1,25 +1,20 @@
-using System.Security.Cryptography.X509Certificates;
+using System.Diagnostics;
 using Microsoft.AspNetCore.Builder;
 
 namespace AvataresMaui.Tests;
 
-// The storefront stand-in on a free port of this machine, serving cat.jpg, with its certificate trusted by this
-// process (the user's root store) while it runs.
+// The storefront stand-in on a free port of this machine, serving cat.jpg. Its certificate is trusted only by a device
+// runner started in a process of its own with SSL_CERT_FILE naming it, as the README starts the runner.
 public sealed class Storefront : IDisposable
 {
     readonly string folder = Directory.CreateTempSubdirectory("storefront").FullName;
     readonly WebApplication site;
-    readonly X509Certificate2 certificate;
 
     public Storefront()
     {
         Image = Path.Combine(folder, "cat.jpg");
         File.WriteAllBytes(Image, Guid.NewGuid().ToByteArray());
         site = global::Storefront.Storefront.Start(folder, 0, Path.Combine(folder, "storefront.pem"));
-        certificate = X509CertificateLoader.LoadCertificateFromFile(Path.Combine(folder, "storefront.pem"));
-        using var roots = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-        roots.Open(OpenFlags.ReadWrite);
-        roots.Add(certificate);
         Address = "https://avatar.storefront.example:" + new Uri(site.Urls.First()).Port;
     }
 
@@ -27,11 +22,30 @@ public sealed class Storefront : IDisposable
 
     public string Image { get; }
 
+    // Runs the device runner in Spanish on a new data folder with these commands; gives what it printed.
+    public string Run(out string data, params string[] commands)
+    {
+        data = Directory.CreateDirectory(Path.Combine(folder, Guid.NewGuid().ToString())).FullName;
+        // The runner's own build (its packages, not this project's frameworks), beside this one's bin/CONFIGURATION/TFM.
+        var build = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/'));
+        var runner = Path.Combine(build.Parent.Parent.Parent.Parent.Parent.FullName, "stubs", "Device", "bin", build.Parent.Name, build.Name, "Device.dll");
+        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+        {
+            ArgumentList = { runner, "--data", data },
+            Environment = { ["SSL_CERT_FILE"] = Path.Combine(folder, "storefront.pem"), ["LC_ALL"] = "es_ES.UTF-8", ["LANG"] = "es_ES.UTF-8" },
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        using var device = Process.Start(start);
+        device.StandardInput.Write(string.Join("\n", commands) + "\n");
+        device.StandardInput.Close();
+        var output = device.StandardOutput.ReadToEnd();
+        device.WaitForExit();
+        return output;
+    }
+
     public void Dispose()
     {
-        using var roots = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-        roots.Open(OpenFlags.ReadWrite);
-        roots.Remove(certificate);
         site.DisposeAsync().AsTask().Wait();
         Directory.Delete(folder, true);
     }
