@@ -53,6 +53,10 @@ namespace Device
             {
                 phone.Run(() => Command(words[0], argument, words));
             }
+            catch (Refused e)
+            {
+                Console.WriteLine("refused: " + e.Message);
+            }
             catch (Exception e)
             {
                 Console.WriteLine($"error: {e.GetBaseException().GetType().Name}: {e.GetBaseException().Message}");
@@ -62,6 +66,7 @@ namespace Device
 
         void Command(string command, string argument, string[] words)
         {
+            if (command is "tab" or "upload" or "refresh" && Popups.Count > 0) throw new Refused(Popups.Last());
             switch (command)
             {
                 case "tab": TabHost.Tap(int.Parse(argument)); break;
@@ -95,11 +100,14 @@ namespace Device
             element is null or VisualElement { IsVisible: false } ? Enumerable.Empty<Element>()
             : ((IElementController)element).LogicalChildren.SelectMany(Visible).Prepend(element);
 
-        // The element of this name (x:Name) or text, in the popups from the top one down, then in the visible view.
+        // The element of this name (x:Name) or text, in the top popup while one is open, else in the visible view.
         Element Find(string nameOrText, Func<Element, bool> kind) =>
-            Popups.AsEnumerable().Reverse().Append<Element>(VisibleView).SelectMany(Visible).Where(kind)
+            Visible((Element)Popups.LastOrDefault() ?? VisibleView).Where(kind)
                 .FirstOrDefault(e => e.StyleId == nameOrText || (e as Button)?.Text == nameOrText)
-            ?? throw new ArgumentException("nothing to tap or type in: " + nameOrText);
+            ?? (Popups.Count > 0 ? throw new Refused(Popups.Last()) : throw new ArgumentException("nothing to tap or type in: " + nameOrText));
+
+        // A popup is a dialog over the whole window: the page and the tabs under it take no touch.
+        sealed class Refused(Popup popup) : Exception(popup.GetType().Name + " is open over the page");
 
         // Device back goes to the open popup first, as to a dialog: it closes if it can be dismissed, else stays.
         void Back()
