@@ -8,13 +8,15 @@ namespace AvataresMaui.Tests;
 public sealed class Storefront : IDisposable
 {
     readonly string folder = Directory.CreateTempSubdirectory("storefront").FullName;
+    readonly string certificateFile;
     readonly WebApplication site;
 
     public Storefront()
     {
         Image = Path.Combine(folder, "cat.jpg");
         File.WriteAllBytes(Image, Guid.NewGuid().ToByteArray());
-        site = global::Storefront.Storefront.Start(folder, 0, Path.Combine(folder, "storefront.pem"));
+        certificateFile = Path.Combine(folder, "storefront.pem");
+        site = global::Storefront.Storefront.Start(folder, 0, certificateFile);
         Address = "https://avatar.storefront.example:" + new Uri(site.Urls.First()).Port;
     }
 
@@ -32,7 +34,7 @@ public sealed class Storefront : IDisposable
         var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
         {
             ArgumentList = { runner, "--data", data },
-            Environment = { ["SSL_CERT_FILE"] = Path.Combine(folder, "storefront.pem"), ["LC_ALL"] = "es_ES.UTF-8", ["LANG"] = "es_ES.UTF-8" },
+            Environment = { ["SSL_CERT_FILE"] = certificateFile, ["LC_ALL"] = "es_ES.UTF-8", ["LANG"] = "es_ES.UTF-8" },
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
         };
