@@ -39,9 +39,8 @@ public class WebTests
     public void PopupFromShowPopupLocksTheTabsUntilClosed()
     {
         using var app = new Session().WithEmail();
-        app.Do("open https://elsewhere.example/");
 
-        var locked = app.Do("tab 1");
+        var locked = app.Do("open https://elsewhere.example/");
         Assert.Contains("tabs: Elementos visuales * (locked) | añade de tu avatar a tu carrito de compras (locked) | Info (locked) | back", locked);
 
         app.Do("tap Cerrar");
