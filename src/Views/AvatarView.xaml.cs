@@ -293,9 +293,13 @@ public partial class AvatarView : ContentView
     private bool CheckURLWhiteList(string url)
     {
         bool isWhiteList = false;
+        Uri.TryCreate(url, UriKind.Absolute, out Uri address);
         foreach(var urlWhiteList in whiteList)
         {
-            if (url.Contains(urlWhiteList))
+            // A site entry allows pages on its own scheme and host under its path; a page name allows that page on any host.
+            if (address != null && (Uri.TryCreate(urlWhiteList, UriKind.Absolute, out Uri site)
+                ? address.Scheme == site.Scheme && address.Host == site.Host && address.AbsolutePath.StartsWith(site.AbsolutePath)
+                : address.AbsolutePath.Contains(urlWhiteList)))
             {
                 isWhiteList = true;
             }

@@ -67,13 +67,14 @@ public class WebTests
     }
 
     [Fact]
-    public void WhitelistAcceptsItsSitesAndPaymentPagesAnywhere()
+    public void WhitelistAcceptsItsSitesByHostAndPaymentPagesAnywhere()
     {
         using var app = new Session().WithEmail();
 
         foreach (var page in new[] { "https://storefront-avatar-web.example/a", Shop + "b", "https://pay.example/cart-payment.aspx", "about:blank" })
             Assert.Contains("web: " + page + "\n", app.Do("open " + page));
-        Assert.Contains("popup opens: PopupDescartar", app.Do("open http://avatar.storefront.example/"));
+        foreach (var page in new[] { "http://avatar.storefront.example/", "https://elsewhere.example/?next=" + Site, "https://elsewhere.example/about:blank" })
+            Assert.Contains("popup opens: PopupDescartar", app.Do("open " + page));
     }
 
     [Fact]
