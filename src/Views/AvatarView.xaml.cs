@@ -253,13 +253,13 @@ public partial class AvatarView : ContentView
             if (currURL.Contains("imageshare"))
             {
                 ShowOverlay();
-                ShareFile(currURL);
+                ShareFile(e.Url);
                 e.Cancel = true;
             }
             if (currURL.Contains("imagedownload"))
             {
                 WeakReferenceMessenger.Default.Send<string, string>("event", "ShowPopupDownload");
-                DownloadFile(currURL);
+                DownloadFile(e.Url);
                 e.Cancel = true;
             }
 

@@ -11,9 +11,9 @@ public class SheetTests : IClassFixture<Storefront>
     [Fact]
     public void DownloadLinkSavesTheAvatarFetchedOverHttpsAfterClosingItsPopup()
     {
-        var screen = Open($"{storefront.Address}/imagedownload/cat", out var data);
+        var screen = Open($"{storefront.Address}/imagedownload/Cat", out var data);
 
-        var saved = Path.Combine(data, "Download", "cat.jpg");
+        var saved = Path.Combine(data, "Download", "Cat.jpg");
         Assert.Contains("popup opens: PopupDescargar\npopup closes: PopupDescargar\nsaved file: " + saved, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(saved));
         Assert.Contains("web: https://avatar.storefront.example/home/biblioteca/ana@example.com", screen);
@@ -22,9 +22,9 @@ public class SheetTests : IClassFixture<Storefront>
     [Fact]
     public void ShareLinkOpensTheShareSheetWithTheAvatarThenHidesItsPopup()
     {
-        var screen = Open($"{storefront.Address}/imageshare/cat", out _);
+        var screen = Open($"{storefront.Address}/imageshare/Cat", out _);
 
-        var shared = Regex.Match(screen, "popup opens: PopupShare\nshare sheet: cat - https://avatar.partnerstore.example/: file (.*)\npopup closes: PopupShare\n");
+        var shared = Regex.Match(screen, "popup opens: PopupShare\nshare sheet: Cat - https://avatar.partnerstore.example/: file (.*)\npopup closes: PopupShare\n");
         Assert.True(shared.Success, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(shared.Groups[1].Value));
     }

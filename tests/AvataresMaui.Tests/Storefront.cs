@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Builder;
 
 namespace AvataresMaui.Tests;
 
-// The storefront stand-in on a free port of this machine, serving cat.jpg. Its certificate is trusted only by a device
+// The storefront stand-in on a free port of this machine, serving Cat.jpg. Its certificate is trusted only by a device
 // runner started in a process of its own with SSL_CERT_FILE naming it, as the README starts the runner.
 public sealed class Storefront : IDisposable
 {
@@ -13,7 +13,7 @@ public sealed class Storefront : IDisposable
 
     public Storefront()
     {
-        Image = Path.Combine(folder, "cat.jpg");
+        Image = Path.Combine(folder, "Cat.jpg");
         File.WriteAllBytes(Image, Guid.NewGuid().ToByteArray());
         certificateFile = Path.Combine(folder, "storefront.pem");
         site = global::Storefront.Storefront.Start(folder, 0, certificateFile);
