@@ -176,7 +176,7 @@ public partial class MainPage : ContentPage
     private ShopUrl GetShopUrl(string currentUrl, bool bForceLoad)
     {
         var translate = new TranslateExtension();
-        string email = Microsoft.Maui.Storage.Preferences.Get("email", "");
+        string email = Uri.EscapeDataString(Microsoft.Maui.Storage.Preferences.Get("email", ""));
         ShopUrl info = new ShopUrl();
 
         info.Url = translate.GetValue("UrlShop") + "?email=" + email;

@@ -14,7 +14,7 @@ public class WebTests
     {
         using var app = new Session().WithEmail();
 
-        Assert.Contains("tabs: Elementos visuales | añade de tu avatar a tu carrito de compras * | Info | back\nview:\n  web: " + Shop + "?email=ana@example.com\n", app.Do("tab 1"));
+        Assert.Contains("tabs: Elementos visuales | añade de tu avatar a tu carrito de compras * | Info | back\nview:\n  web: " + Shop + "?email=ana%40example.com\n", app.Do("tab 1"));
         Assert.Contains("button labelUserEmail: ana@example.com", app.Do("tab 2"));
         Assert.Contains(UserPage, app.Do("tab 0"));
     }
@@ -102,20 +102,20 @@ public class WebTests
 
         var first = app.Do("tab 1");
         Assert.Single(Regex.Matches(first, "popup opens: PopupCarrito"));
-        Assert.Contains($"web: {Shop}AppInterface.aspx?prod=P12&avatar=A7&email=ana@example.com\n", first);
+        Assert.Contains($"web: {Shop}AppInterface.aspx?prod=P12&avatar=A7&email=ana%40example.com\n", first);
 
         app.Do("back");
         app.Do("tab 0");
         app.Do($"open {Site}/formulario/P12/A8");
         var second = app.Do("tab 1");
         Assert.Contains("popup opens: PopupCarrito", second);
-        Assert.Contains($"web: {Shop}AppInterface.aspx?prod=P12&avatar=A8&email=ana@example.com\n", second);
+        Assert.Contains($"web: {Shop}AppInterface.aspx?prod=P12&avatar=A8&email=ana%40example.com\n", second);
 
         app.Do("back");
         app.Do("tab 0");
         var again = app.Do("tab 1");
         Assert.DoesNotContain("popup", again);
-        Assert.Contains("avatar=A8&email=ana@example.com\n", again);
+        Assert.Contains("avatar=A8&email=ana%40example.com\n", again);
     }
 
     [Fact]
@@ -154,7 +154,7 @@ public class WebTests
 
         app.Do("tab 1");
         app.Do($"open {Shop}p1");
-        Assert.Contains("web: " + Shop + "?email=ana@example.com\n", app.Do("tab 3"));
+        Assert.Contains("web: " + Shop + "?email=ana%40example.com\n", app.Do("tab 3"));
         Assert.Contains("tabs: Elementos visuales * |", app.Do("back"));
 
         app.Do("tab 2");
