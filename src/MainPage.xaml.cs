@@ -102,7 +102,8 @@ public partial class MainPage : ContentPage
         WeakReferenceMessenger.Default.Register<string, string>(this, "MainAvatarUrlShop", (r, d) => { SetShopUrl(d); });
         WeakReferenceMessenger.Default.Register<string, string>(this, "EnableTabs", (r, d) => { EnableTabs(); });
         WeakReferenceMessenger.Default.Register<string, string>(this, "ShowPopupDownload", (r, d) => { popupDescargar = new PopupDescargar(); this.ShowPopup(popupDescargar); });
-        WeakReferenceMessenger.Default.Register<string, string>(this, "DownloadFile", (r, d) => { DownloadFileAsync(d); });
+        WeakReferenceMessenger.Default.Register<string, string>(this, "DownloadFile", async (r, d) => { try { await DownloadFileAsync(d); } catch { HidePopupDownload(); } });
+        WeakReferenceMessenger.Default.Register<string, string>(this, "HidePopupDownload", (r, d) => { HidePopupDownload(); });
     }
 
     private void ShowPopup(string data)
@@ -161,6 +162,21 @@ public partial class MainPage : ContentPage
         {
             popupCarrito.Close();
             popupCarrito = null;
+        }
+        catch
+        {
+
+        }
+    }
+
+    /// <summary>
+    /// Ends a download that failed. Close errors are ignored, for example when the popup was already dismissed.
+    /// </summary>
+    private void HidePopupDownload()
+    {
+        try
+        {
+            popupDescargar.Close();
         }
         catch
         {
@@ -299,6 +315,7 @@ public partial class MainPage : ContentPage
         {
             using (var response = await client.GetAsync(avatarUrl))
             {
+                response.EnsureSuccessStatusCode();
                 fileBytes = await response.Content.ReadAsByteArrayAsync();
                 string sAvatarName = avatarName + ".jpg";
                 // The download popup is closed before the save dialog opens so the two don't

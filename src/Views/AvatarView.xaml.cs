@@ -173,51 +173,68 @@ public partial class AvatarView : ContentView
 
     public async Task ShareFile(string urlJson)
     {
-        string jsonData = "";
-        using (var client = new HttpClient())
+        // A failed fetch or a reply that is no avatar ends the share too: the overlay is hidden.
+        try
         {
-            var response = await client.GetAsync(urlJson);
-            jsonData = await response.Content.ReadAsStringAsync();
-        }
-
-        JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
-        TranslateExtension extension = new TranslateExtension();
-        string UrlShop = (string)extension.GetValue("UrlShop");
-        byte[] imageBytes = null;
-        using (var client = new HttpClient())
-        {
-            var avatarUrl = avatarInfo.avatarUrl.Replace("http://", "https://");
-            using (HttpResponseMessage response = await client.GetAsync(avatarUrl))
+            string jsonData = "";
+            using (var client = new HttpClient())
             {
-                imageBytes = await response.Content.ReadAsByteArrayAsync();
-                var customName = Guid.NewGuid().ToString() + ".jpg";
-                var localPath = Path.Combine(FileSystem.CacheDirectory, customName);
-                File.WriteAllBytes(localPath, imageBytes);
-
-                await Share.Default.RequestAsync(new ShareFileRequest
-                {
-                    Title = avatarInfo.avatarName + " - " + UrlShop,
-                    File = new ShareFile(localPath)
-                });
+                var response = await client.GetAsync(urlJson);
+                jsonData = await response.Content.ReadAsStringAsync();
             }
+
+            JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
+            TranslateExtension extension = new TranslateExtension();
+            string UrlShop = (string)extension.GetValue("UrlShop");
+            byte[] imageBytes = null;
+            using (var client = new HttpClient())
+            {
+                var avatarUrl = avatarInfo.avatarUrl.Replace("http://", "https://");
+                using (HttpResponseMessage response = await client.GetAsync(avatarUrl))
+                {
+                    response.EnsureSuccessStatusCode();
+                    imageBytes = await response.Content.ReadAsByteArrayAsync();
+                    var customName = Guid.NewGuid().ToString() + ".jpg";
+                    var localPath = Path.Combine(FileSystem.CacheDirectory, customName);
+                    File.WriteAllBytes(localPath, imageBytes);
+
+                    await Share.Default.RequestAsync(new ShareFileRequest
+                    {
+                        Title = avatarInfo.avatarName + " - " + UrlShop,
+                        File = new ShareFile(localPath)
+                    });
+                }
+            }
+            HideOverlay();
         }
-        HideOverlay();
+        catch
+        {
+            HideOverlay();
+        }
     }
 
     public async Task DownloadFile(string urlJson)
     {
-        string jsonData = "";
-        using (var client = new HttpClient())
+        // A failed fetch or a reply that is no avatar ends the download: its popup is closed.
+        try
         {
-            var response = await client.GetAsync(urlJson);
-            jsonData = await response.Content.ReadAsStringAsync();
+            string jsonData = "";
+            using (var client = new HttpClient())
+            {
+                var response = await client.GetAsync(urlJson);
+                jsonData = await response.Content.ReadAsStringAsync();
+            }
+
+
+            JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
+            string avatarUrl = avatarInfo.avatarUrl.Replace("http://", "https://");
+            string avatarName = avatarInfo.avatarName;
+            WeakReferenceMessenger.Default.Send<string, string>(avatarName + "$#$" + avatarUrl, "DownloadFile");
         }
-
-
-        JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
-        string avatarUrl = avatarInfo.avatarUrl.Replace("http://", "https://");
-        string avatarName = avatarInfo.avatarName;
-        WeakReferenceMessenger.Default.Send<string, string>(avatarName + "$#$" + avatarUrl, "DownloadFile");
+        catch
+        {
+            WeakReferenceMessenger.Default.Send<string, string>("event", "HidePopupDownload");
+        }
     }
 
     private void OnNavigating(object sender, WebNavigatingEventArgs e)

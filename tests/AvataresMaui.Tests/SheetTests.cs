@@ -17,6 +17,8 @@ public class SheetTests : IClassFixture<Storefront>
         Assert.Contains("popup opens: PopupDescargar\npopup closes: PopupDescargar\nsaved file: " + saved, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(saved));
         Assert.Contains("web: https://avatar.storefront.example/home/biblioteca/ana@example.com", screen);
+
+        Assert.Contains("popup opens: PopupDescargar\npopup closes: PopupDescargar\ntabs:", Open($"{storefront.Address}/imagedownload/nobody", out _));
     }
 
     [Fact]
@@ -27,6 +29,8 @@ public class SheetTests : IClassFixture<Storefront>
         var shared = Regex.Match(screen, "popup opens: PopupShare\nshare sheet: Cat - https://avatar.partnerstore.example/: file (.*)\npopup closes: PopupShare\n");
         Assert.True(shared.Success, screen);
         Assert.Equal(File.ReadAllBytes(storefront.Image), File.ReadAllBytes(shared.Groups[1].Value));
+
+        Assert.Contains("popup opens: PopupShare\npopup closes: PopupShare\ntabs:", Open($"{storefront.Address}/imageshare/nobody", out _));
     }
 
     // A new user stores an e-mail, then the avatar page follows the link; gives what happened from the link on.
