@@ -48,8 +48,8 @@ public partial class AvatarView : ContentView
 	{
         InitializeComponent();
 
-        webw1.Navigated += OnNavigatedHandler;
-        webw1.Navigating += OnNavigating;
+        avatarWebView.Navigated += OnNavigatedHandler;
+        avatarWebView.Navigating += OnNavigating;
 
         SetWebView();
 
@@ -92,7 +92,7 @@ public partial class AvatarView : ContentView
         string mail = Preferences.Get("email", "");
         if(mail.Length > 0)
         {
-            webw1.Source = (string)extension.GetValue("UrlAvatar")+"/"+mail;
+            avatarWebView.Source = (string)extension.GetValue("UrlAvatar")+"/"+mail;
         }
     }
 
@@ -109,12 +109,12 @@ public partial class AvatarView : ContentView
     private void refreshView_Refreshing(object sender, EventArgs e)
     {
         refreshView.IsRefreshing = true;
-        webw1.Reload();
+        avatarWebView.Reload();
     }
 
     protected void BackButtonPressedAsync()
     {
-        if (webw1.CanGoBack)
+        if (avatarWebView.CanGoBack)
         {
             if (!CheckUrlBack())
             {
@@ -150,7 +150,7 @@ public partial class AvatarView : ContentView
         {
             if (currentUrl.ToLower().Contains("avatar-detalle"))
             {
-                webw1.GoBack();
+                avatarWebView.GoBack();
                 navigate = true;
             }
             else
@@ -160,12 +160,12 @@ public partial class AvatarView : ContentView
         }
         else if (currentUrl.Contains(urlBase))
         {
-            webw1.GoBack();
+            avatarWebView.GoBack();
             navigate = true;
         }
         else
         {
-            webw1.Source = urlAvatar;
+            avatarWebView.Source = urlAvatar;
             navigate = true;
         }
         return navigate;
@@ -286,7 +286,7 @@ public partial class AvatarView : ContentView
             if (currURL.Contains(purchaseComplete))
             {
                 WeakReferenceMessenger.Default.Send<string, string>("compra", "ShowPopup");
-                webw1.Source = urlAvatar;
+                avatarWebView.Source = urlAvatar;
             }
         }
     }
@@ -348,7 +348,7 @@ public partial class AvatarView : ContentView
     {
         TranslateExtension extension = new TranslateExtension();
         string urlAvatar = (string)extension.GetValue("UrlAvatar");
-        webw1.Source = urlAvatar;
+        avatarWebView.Source = urlAvatar;
         progressbar.Progress = 0;
         progressbar.IsVisible = true;
         ViewAppearing();
@@ -383,7 +383,7 @@ public partial class AvatarView : ContentView
     protected override void OnHandlerChanged()
     {
         base.OnHandlerChanged();
-        var webView = webw1.Handler?.PlatformView as Android.Webkit.WebView;
+        var webView = avatarWebView.Handler?.PlatformView as Android.Webkit.WebView;
         if (webView is not null)
         {
             webView.SetWebChromeClient(new CustomWebChromeClient(MainActivity.Instance));

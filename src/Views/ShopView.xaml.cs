@@ -37,8 +37,8 @@ public partial class ShopView : ContentView
             UpdateUrl(d);
         });
 
-        webw1.Navigating += OnNavigating;
-		webw1.Navigated += OnNavigatedHandler;
+        shopWebView.Navigating += OnNavigating;
+		shopWebView.Navigated += OnNavigatedHandler;
 		// The shop URL arrives later through the "SetShopUrl" message, which is why the handlers
 		// are registered before this request goes out.
 		GetShopUrl();
@@ -52,7 +52,7 @@ public partial class ShopView : ContentView
 
     private void UpdateUrl(string data)
     {
-        webw1.Source = data;
+        shopWebView.Source = data;
     }
 
     private void refreshView_Refreshing(object sender, EventArgs e)
@@ -61,7 +61,7 @@ public partial class ShopView : ContentView
         refreshView.IsRefreshing = true;
 
 		// Realiza la acción de recarga (por ejemplo, recargar contenido de un WebView)
-		webw1.Reload();
+		shopWebView.Reload();
     }
 
     private void HideOverlayCart()
@@ -73,9 +73,9 @@ public partial class ShopView : ContentView
     {
         // When there is no page history left, go back to the index view instead of staying on the
         // first shop page.
-        if (webw1.CanGoBack)
+        if (shopWebView.CanGoBack)
         { 
-            webw1.GoBack();
+            shopWebView.GoBack();
         }
         else
         {
@@ -159,7 +159,7 @@ public partial class ShopView : ContentView
         base.OnHandlerChanged();
         // The handler can be null while the view is detached, so the native settings are applied
         // only once a platform view exists.
-        var wv = webw1.Handler?.PlatformView as Android.Webkit.WebView;
+        var wv = shopWebView.Handler?.PlatformView as Android.Webkit.WebView;
         if (wv != null)
         {
             wv.SetWebChromeClient(new CustomWebChromeClient(MainActivity.Instance));
