@@ -62,7 +62,7 @@ public partial class AvatarView : ContentView
 
         WeakReferenceMessenger.Default.Register<string, string>(this, "BackButtonAvatar", (r, d) =>
         {
-            BackButtonPressedAsync();
+            BackButtonPressed();
         });
 
         WeakReferenceMessenger.Default.Register<string, string>(this, "DiscardProcessAvatar", (r, d) =>
@@ -112,7 +112,7 @@ public partial class AvatarView : ContentView
         avatarWebView.Reload();
     }
 
-    protected void BackButtonPressedAsync()
+    protected void BackButtonPressed()
     {
         if (avatarWebView.CanGoBack)
         {
