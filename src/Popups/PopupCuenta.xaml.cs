@@ -28,7 +28,7 @@ public partial class PopupCuenta : Popup
         Preferences.Set("email", "");
         // Drops every recipient registered on the default messenger before the shell is replaced.
         WeakReferenceMessenger.Default.Reset();
-        (Application.Current as App).MainPage = new AppShell();
+        Application.Current.MainPage = new AppShell();
         Close();
     }
 }

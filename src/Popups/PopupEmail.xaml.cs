@@ -56,7 +56,7 @@ public partial class PopupEmail : Popup
             // Registered recipients are cleared before the shell is replaced, so handlers from the
             // old shell do not stay subscribed.
             WeakReferenceMessenger.Default.Reset();
-			(Application.Current as App).MainPage = new AppShell();
+			Application.Current.MainPage = new AppShell();
 
             Close();
 		}

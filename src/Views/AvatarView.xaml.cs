@@ -55,7 +55,7 @@ public partial class AvatarView : ContentView
 
         ViewAppearing();
         TranslateExtension extension = new TranslateExtension();
-        string purchaseComplete = (string)extension.GetValue("UrlPurchase");
+        string purchaseComplete = extension.GetValue("UrlPurchase");
         whiteList.Add(purchaseComplete);
 
         WeakReferenceMessenger.Default.UnregisterAll(this);
@@ -92,7 +92,7 @@ public partial class AvatarView : ContentView
         string mail = Preferences.Get("email", "");
         if(mail.Length > 0)
         {
-            avatarWebView.Source = (string)extension.GetValue("UrlAvatar")+"/"+mail;
+            avatarWebView.Source = extension.GetValue("UrlAvatar")+"/"+mail;
         }
     }
 
@@ -144,8 +144,8 @@ public partial class AvatarView : ContentView
 	{
         bool navigate = false;
         TranslateExtension extension = new TranslateExtension();
-        string urlAvatar = (string)extension.GetValue("UrlAvatar");
-        string urlBase = (string)extension.GetValue("UrlBase");
+        string urlAvatar = extension.GetValue("UrlAvatar");
+        string urlBase = extension.GetValue("UrlBase");
         if (currentUrl.ToLower().Contains("biblioteca"))
         {
             if (currentUrl.ToLower().Contains("avatar-detalle"))
@@ -185,7 +185,7 @@ public partial class AvatarView : ContentView
 
             JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
             TranslateExtension extension = new TranslateExtension();
-            string UrlShop = (string)extension.GetValue("UrlShop");
+            string urlShop = extension.GetValue("UrlShop");
             byte[] imageBytes = null;
             using (var client = new HttpClient())
             {
@@ -200,7 +200,7 @@ public partial class AvatarView : ContentView
 
                     await Share.Default.RequestAsync(new ShareFileRequest
                     {
-                        Title = avatarInfo.avatarName + " - " + UrlShop,
+                        Title = avatarInfo.avatarName + " - " + urlShop,
                         File = new ShareFile(localPath)
                     });
                 }
@@ -281,8 +281,8 @@ public partial class AvatarView : ContentView
             }
 
             TranslateExtension extension = new TranslateExtension();
-            string purchaseComplete = (string)extension.GetValue("UrlPurchase");
-            string urlAvatar = (string)extension.GetValue("UrlAvatar");
+            string purchaseComplete = extension.GetValue("UrlPurchase");
+            string urlAvatar = extension.GetValue("UrlAvatar");
             if (currURL.Contains(purchaseComplete))
             {
                 WeakReferenceMessenger.Default.Send<string, string>("compra", "ShowPopup");
@@ -347,7 +347,7 @@ public partial class AvatarView : ContentView
     private void UpdateAvatarWebView()
     {
         TranslateExtension extension = new TranslateExtension();
-        string urlAvatar = (string)extension.GetValue("UrlAvatar");
+        string urlAvatar = extension.GetValue("UrlAvatar");
         avatarWebView.Source = urlAvatar;
         progressbar.Progress = 0;
         progressbar.IsVisible = true;
@@ -357,7 +357,7 @@ public partial class AvatarView : ContentView
     private void UpdateAvatarTab()
     {
         TranslateExtension extension = new TranslateExtension();
-        string urlAvatar = (string)extension.GetValue("UrlAvatar");
+        string urlAvatar = extension.GetValue("UrlAvatar");
 
         if (!currentUrl.ToLower().Contains("home/biblioteca"))
         {

@@ -93,7 +93,7 @@ public partial class ConfigView : ContentView
         // shell would still answer "GoToIndex" and "ShowPopup".
         WeakReferenceMessenger.Default.Reset();
         _idioma.ChangeCulture(lang);
-        (Application.Current as App).MainPage = new AppShell();
+        Application.Current.MainPage = new AppShell();
     }
 
     private void EditEmail (object sender, EventArgs e)
