@@ -261,8 +261,7 @@ public partial class MainPage : ContentPage
 
     private void SendBackButton(object data)
     {
-        Style newStyle = (Style)Resources["ButtonTabPress"];
-        TabButton.Style = newStyle;
+        TabButton.Style = (Style)Resources["ButtonTabPress"];
 
         // Indexes follow the tab order in the XAML: 0 avatar, 1 shop, 2 about.
         switch (TabHost.SelectedIndex)
@@ -280,22 +279,17 @@ public partial class MainPage : ContentPage
                 WeakReferenceMessenger.Default.Send<string, string>("event", "BackButtonAbout");
                 break;
         }
-
-        Shadow shadow = (Shadow)Resources["ButtonShadow"];
-        Style newStyle2 = (Style)Resources["ButtonTab"];
     }
 
     private void BackButtonStyle()
     {
         if(Microsoft.Maui.Devices.DeviceInfo.Current.Idiom == Microsoft.Maui.Devices.DeviceIdiom.Tablet)
         {
-            Style newStyleTablet = (Style)Resources["ButtonTablet"];
-            TabButton.Style = newStyleTablet;
+            TabButton.Style = (Style)Resources["ButtonTablet"];
             return;
         }
 
-        Style newStyle = (Style)Resources["ButtonTab"];
-        TabButton.Style = newStyle;
+        TabButton.Style = (Style)Resources["ButtonTab"];
     }
 
     private void ProcessBackButton()
@@ -306,7 +300,6 @@ public partial class MainPage : ContentPage
 
     private async Task DownloadFileAsync(string avatarData)
     {
-        byte[] fileBytes = null;
         // Expects "name$#$url"; with no separator, index [1] throws.
         string avatarName = avatarData.Split("$#$")[0];
         string avatarUrl = avatarData.Split("$#$")[1];
@@ -316,8 +309,7 @@ public partial class MainPage : ContentPage
             using (var response = await client.GetAsync(avatarUrl))
             {
                 response.EnsureSuccessStatusCode();
-                fileBytes = await response.Content.ReadAsByteArrayAsync();
-                string sAvatarName = avatarName + ".jpg";
+                byte[] fileBytes = await response.Content.ReadAsByteArrayAsync();
                 // The download popup is closed before the save dialog opens so the two don't
                 // stack. Close errors are ignored, for example when no popup is open.
                 try
@@ -330,7 +322,7 @@ public partial class MainPage : ContentPage
                 }
                 using (var stream = new MemoryStream(fileBytes))
                 {
-                    await _fileSaver.SaveAsync(sAvatarName, stream, cancellationTokenSource.Token);
+                    await _fileSaver.SaveAsync(avatarName + ".jpg", stream, cancellationTokenSource.Token);
                 }
             }
         }

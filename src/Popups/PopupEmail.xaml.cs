@@ -47,8 +47,7 @@ public partial class PopupEmail : Popup
 		{
 			WeakReferenceMessenger.Default.Send("event", "EnableTabs");
 
-            var toast_save = Toast.Make(translate.GetValue("EmailUpdated"), CommunityToolkit.Maui.Core.ToastDuration.Short, 14);
-            toast_save.Show(cancellationTokenSource.Token);
+            Toast.Make(translate.GetValue("EmailUpdated"), CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
 
 			// Saved only after validation, so an invalid entry never overwrites a stored email.
 			Preferences.Set("email", text);
@@ -62,8 +61,7 @@ public partial class PopupEmail : Popup
 		}
 		else
 		{
-            var toast_save = Toast.Make(translate.GetValue("EmailFormat"), CommunityToolkit.Maui.Core.ToastDuration.Short, 14);
-            toast_save.Show(cancellationTokenSource.Token);
+            Toast.Make(translate.GetValue("EmailFormat"), CommunityToolkit.Maui.Core.ToastDuration.Short, 14).Show(cancellationTokenSource.Token);
         }
 
 	}

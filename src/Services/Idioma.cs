@@ -11,8 +11,7 @@ namespace AvataresMaui.Services
     {
         public Idioma()
         {
-            string idioma = GetLanguage();
-            ChangeCulture(idioma);
+            ChangeCulture(GetLanguage());
         }
 
         /// <summary>

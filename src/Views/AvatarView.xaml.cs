@@ -186,14 +186,13 @@ public partial class AvatarView : ContentView
             JsonDataAvatar avatarInfo = JsonConvert.DeserializeObject<JsonDataAvatar>(jsonData);
             TranslateExtension extension = new TranslateExtension();
             string urlShop = extension.GetValue("UrlShop");
-            byte[] imageBytes = null;
             using (var client = new HttpClient())
             {
                 var avatarUrl = avatarInfo.avatarUrl.Replace("http://", "https://");
                 using (HttpResponseMessage response = await client.GetAsync(avatarUrl))
                 {
                     response.EnsureSuccessStatusCode();
-                    imageBytes = await response.Content.ReadAsByteArrayAsync();
+                    byte[] imageBytes = await response.Content.ReadAsByteArrayAsync();
                     var customName = Guid.NewGuid().ToString() + ".jpg";
                     var localPath = Path.Combine(FileSystem.CacheDirectory, customName);
                     File.WriteAllBytes(localPath, imageBytes);

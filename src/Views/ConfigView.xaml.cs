@@ -16,7 +16,6 @@ public partial class ConfigView : ContentView
 	{
 		InitializeComponent();
         _idioma = ServiceHelper.GetService<IIdioma>();
-        var version = AppInfo.Current.VersionString;
         // Shows version and build joined by a dash, e.g. "1.2" and "15" give "1.2-15".
         labelCurrentVersion.Text = AppInfo.Current.VersionString + "-" + AppInfo.Current.BuildString;
         labelUserEmail.Text =  GetUserEmail();
@@ -41,15 +40,12 @@ public partial class ConfigView : ContentView
             // The support address comes from the translation table under the key "Email", the same
             // key as the contact button's text.
             string emailSubmit = translateExtension.GetValue("Email");
-            string subject = "";
-            string body = "";
-            string[] recipients = new[] { emailSubmit };
             var message = new EmailMessage
             {
-                Subject = subject,
-                Body = body,
+                Subject = "",
+                Body = "",
                 BodyFormat = EmailBodyFormat.PlainText,
-                To = new List<string>(recipients)
+                To = new List<string> { emailSubmit }
             };
 
             Email.Default.ComposeAsync(message);
@@ -109,8 +105,7 @@ public partial class ConfigView : ContentView
     private  string GetUserEmail()
     {
         // Returns an empty string when no email was ever stored, so the button then shows no text.
-        string email = Preferences.Get("email","");
-        return email;
+        return Preferences.Get("email","");
     }
 
     protected void BackButtonPressed()

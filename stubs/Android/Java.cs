@@ -1,5 +1,5 @@
 // Stand-in for the Java and Android runtime types that the app's files name (Mono.Android): Java.Lang.Object,
-// Java.IO.File, Android.Net.Uri and Android.Runtime. No Java runtime is behind them.
+// Android.Net.Uri and Android.Runtime. No Java runtime is behind them.
 namespace Java.Lang
 {
     public class Object
@@ -8,18 +8,6 @@ namespace Java.Lang
 
         // Lets an array of Java objects (the picked files) go where a Java object is asked for, as the bindings do.
         public static implicit operator Object(Object[] value) => value == null ? null : new Object { Value = value };
-    }
-}
-
-namespace Java.IO
-{
-    public class File : Java.Lang.Object
-    {
-        public static readonly string Separator = System.IO.Path.DirectorySeparatorChar.ToString();
-
-        public File(string path) => Path = path;
-
-        public string Path { get; }
     }
 }
 

@@ -24,12 +24,6 @@ namespace AvataresMaui.Platforms.Android
             // connect with MainActivity
             MainActivity.mUploadCallbackAboveL = filePathCallback;
 
-            string savePath = Microsoft.Maui.Storage.FileSystem.Current.CacheDirectory;
-
-            // This file path is built but not passed to the intent, so only gallery or file picks
-            // are offered.
-            Java.IO.File actualNewFile = new Java.IO.File(savePath + Java.IO.File.Separator + "IMG_" + DateTime.Now.Ticks.ToString() + ".jpg");
-
             var pickIntent = new Intent(Intent.ActionGetContent);
             pickIntent.AddCategory(Intent.CategoryOpenable);
             pickIntent.SetType("image/*");
