@@ -27,19 +27,19 @@ namespace AvataresMaui.Models
             {
                 case "es-ES":
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.LangES));
-                    break; ;
+                    break;
                 case "fr-FR":
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.LangFR));
-                    break; ;
+                    break;
                 case "de-DE":
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.LangDE));
-                    break; ;
+                    break;
                 case "it-IT":
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.LangIT));
-                    break; ;
+                    break;
                 case "pl-PL":
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.LangPL));
-                    break; ;
+                    break;
                 default: // ingles
                     _resourceLang = new ResourceManager(typeof(Resources.Languages.Lang));
                     break;

@@ -1,5 +1,4 @@
 using System;
-using System.Formats.Tar;
 using System.Globalization;
 using System.Threading;
 using Microsoft.Maui.Storage;

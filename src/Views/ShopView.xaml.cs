@@ -4,7 +4,6 @@ using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Platform;
 using Android.Webkit;
 using AvataresMaui.Models;
-using Microsoft.Maui.Platform;
 using AvataresMaui.Platforms.Android;
 using Microsoft.Maui.Handlers;
 
@@ -79,7 +78,6 @@ public partial class ShopView : ContentView
         }
         else
         {
-            var translator = new TranslateExtension();
             WeakReferenceMessenger.Default.Send("data", "GoToIndex");
 
         }
@@ -100,16 +98,16 @@ public partial class ShopView : ContentView
 
     private void CheckRefresh()
     {
-        bool Allow = true;
+        bool allow = true;
         foreach (var blackitem in blackListRefresh)
         {
             if (currentUrl.Contains(blackitem))
             {
-                Allow = false;
+                allow = false;
             }
         }
 
-        if (Allow)
+        if (allow)
         {
             refreshView.IsEnabled = true;
         }
